@@ -16,7 +16,13 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Color color = new Color(1f, 1f, 1f);
-        public float fillAmount = 1f;
+        float fill = 1f;
+
+        public float fillAmount
+        {
+            get { return fill; }
+            set { fill = Mathf.Clamp(value, 0f, 1f); }
+        }
     }
 
     public class RawImage : MonoBehaviour

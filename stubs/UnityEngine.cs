@@ -103,6 +103,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         /// <summary>This object first, then its active children depth first.</summary>
         public T GetComponentInChildren<T>()
         {
