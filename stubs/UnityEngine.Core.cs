@@ -212,7 +212,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Ints, floats and strings kept in a plain text file, one "type key value" a line.</summary>
+    /// <summary>Ints and floats kept in a plain text file, one "type key value" a line.</summary>
     public static class PlayerPrefs
     {
         /// <summary>The file; the host or a test may point it elsewhere.</summary>
@@ -231,7 +231,7 @@ namespace UnityEngine
                     if (File.Exists(filePath))
                         foreach (string[] line in File.ReadAllLines(filePath).Select(l => l.Split('\t')).Where(l => l.Length == 3))
                             values[line[1]] = line[0] == "int" ? int.Parse(line[2], CultureInfo.InvariantCulture)
-                                : line[0] == "float" ? float.Parse(line[2], CultureInfo.InvariantCulture) : (object)line[2];
+                                : (object)float.Parse(line[2], CultureInfo.InvariantCulture);
                 }
                 return values;
             }
@@ -243,15 +243,14 @@ namespace UnityEngine
             Save();
         }
 
-        public static void Save()
+        static void Save()
         {
-            File.WriteAllLines(filePath, Values.Select(pair => (pair.Value is int ? "int" : pair.Value is float ? "float" : "string")
+            File.WriteAllLines(filePath, Values.Select(pair => (pair.Value is int ? "int" : "float")
                 + "\t" + pair.Key + "\t" + Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
         }
 
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
@@ -263,12 +262,6 @@ namespace UnityEngine
         {
             object value;
             return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            object value;
-            return Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
         }
 
         public static bool HasKey(string key)

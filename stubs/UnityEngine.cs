@@ -137,7 +137,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
 
         public override string name
         {
@@ -220,7 +219,6 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Transform parent { get { return parentTransform; } }
-        public int childCount { get { return children.Count; } }
         public Vector3 right { get { return rotation * new Vector3(1f, 0f, 0f); } }
         public Vector3 forward { get { return rotation * new Vector3(0f, 0f, 1f); } }
 
@@ -246,11 +244,6 @@ namespace UnityEngine
             parentTransform = newParent;
             if (newParent != null)
                 newParent.children.Add(this);
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         public IEnumerator GetEnumerator()

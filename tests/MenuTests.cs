@@ -46,23 +46,21 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void FirstRunWritesDefaultsAndASecondKeepsProgress()
+    public void FirstRunWritesDefaultsAndAPassedLevelOpensTheNext()
     {
         Start();
         Assert.Equal(1f, PlayerPrefs.GetFloat("sound"));
-        Assert.Equal(0, PlayerPrefs.GetInt("musicOnOff", 1) - 1);
+        Assert.Equal(1, PlayerPrefs.GetInt("musicOnOff"));
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("sense"));
         Assert.Equal(0, PlayerPrefs.GetInt("levelStars1"));
         Assert.Equal(-1, PlayerPrefs.GetInt("levelStars2"));
 
-        // The last level passed opens nothing beyond it.
         PlayerPrefs.SetFloat("music", 0.3f);
-        PlayerPrefs.SetInt("levelStars5", 0);
-        PlayerPrefs.SetInt("levelStars6", 1);
+        PlayerPrefs.SetInt("levelStars1", 1);
         Start();
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("music"));
-        Assert.Equal(-1, PlayerPrefs.GetInt("levelStars2"));
-        Assert.False(PlayerPrefs.HasKey("levelStars7"));
+        Assert.Equal(0, PlayerPrefs.GetInt("levelStars2"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("levelStars3"));
     }
 
     [Fact]

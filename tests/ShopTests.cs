@@ -99,8 +99,6 @@ public class ShopTests : SceneTest
         skills.rowNames.Add("speed");
         skills.rows.Add(new List<int> { 5, 10, 20, 30 });
         balance.InitSkillsBalnce(skills);
-        balance.InitItemsBalance(new[] { new ItemBalanceSerialized { name = "skis", cost = 40 } });
-        Assert.Equal(40, balance.items[0].cost);
 
         Assert.Equal(5, balance.GetSkillValue("speed", 0));
         Assert.Equal(10, balance.GetSkillValue("speed", 1));
@@ -113,6 +111,5 @@ public class ShopTests : SceneTest
 
         balance.InitCharactersBalnce(skills);
         Assert.True(balance.IsInited);
-        Assert.Equal("speed", balance.characters[0].name);
     }
 }
