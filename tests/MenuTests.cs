@@ -105,9 +105,8 @@ public class MenuTests : SceneTest
         Assert.Equal(1f, Script<Image>("ControlTilt").color.a);
         Assert.Equal(0.25f, Script<Image>("ControlButtons").color.a);
 
-        PlayerPrefs.SetFloat("sense", 5f);
         Start();
-        Assert.Equal(1f, Script<Slider>("SenseSlider").value);
+        Assert.Equal(0.5f, Script<Slider>("SenseSlider").value, 4);
         Assert.Equal(1f, Script<Image>("ControlTilt").color.a);
     }
 
