@@ -26,11 +26,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return o != null;
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Engine.Clone(original, null, Quaternion.identity);
@@ -67,7 +62,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; private set; }
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name)
         {
