@@ -88,12 +88,13 @@ public static class Commands
     }
 
     /// <summary>
-    /// The first active object of that name; a control wired to GameObject.SetActive reaches a
-    /// hidden one too.
+    /// The first active object of that name; with hiddenToo a hidden one when none is active, as a
+    /// control wired to GameObject.SetActive reaches one.
     /// </summary>
     public static GameObject Find(string name, bool hiddenToo = false)
     {
-        return Engine.Objects.FirstOrDefault(go => go.name == name && (hiddenToo || go.activeInHierarchy));
+        return Engine.Objects.Where(go => go.name == name).OrderBy(go => !go.activeInHierarchy)
+            .FirstOrDefault(go => hiddenToo || go.activeInHierarchy);
     }
 
     /// <summary>A tap on a control wired to that method; a control that is not interactable takes no tap.</summary>
@@ -134,7 +135,7 @@ public static class Commands
             Console.WriteLine("skybox: " + (RenderSettings.skybox == null ? "none" : RenderSettings.skybox.name) + " fog: " + RenderSettings.fogColor);
             return;
         }
-        GameObject go = Engine.Objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault();
+        GameObject go = Find(name, true);
         if (go == null)
         {
             Console.WriteLine("no object " + name);

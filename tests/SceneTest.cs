@@ -54,7 +54,7 @@ public abstract class SceneTest : IDisposable
     /// <summary>The object of that name, the active one first.</summary>
     protected static GameObject Get(string name)
     {
-        return Engine.Objects.Where(go => go.name == name).OrderBy(go => !go.activeInHierarchy).First();
+        return Commands.Find(name, true);
     }
 
     protected static GameObject Part(string parent, string child)
