@@ -58,6 +58,8 @@ public static class Commands
             case "set":
                 Slider slider = target.GetComponent<Slider>();
                 slider.value = Number(words[2]);
+                // The slider is held for a frame before it is released.
+                Engine.Frame(FrameTime);
                 Action drop;
                 if (sliderDrops.TryGetValue(slider, out drop))
                     drop();

@@ -261,13 +261,14 @@ namespace BraroLia
 		public void OnBtnSoundOnOff()
 		{
 			// Turning off saves the current slider value to "sound" before zeroing the slider, so
-			// turning on can restore it.
+			// turning on can restore it. A slider dragged back up keeps its dragged value.
 			if (PlayerPrefs.GetInt("soundOnOff") == 0)
 			{
 				PlayerPrefs.SetInt("soundOnOff", 1);
 				soundOn = true;
 				imageSoundButton.sprite = soundEnabled;
-				soundSlider.value = PlayerPrefs.GetFloat("sound");
+				if (soundSlider.value <= 0.05f)
+					soundSlider.value = PlayerPrefs.GetFloat("sound");
 			}
 			else
 			{
@@ -287,7 +288,8 @@ namespace BraroLia
 				PlayerPrefs.SetInt("musicOnOff", 1);
 				musicOn = true;
 				imageMusicButton.sprite = musicEnabled;
-				musicSlider.value = PlayerPrefs.GetFloat("music");
+				if (musicSlider.value <= 0.05f)
+					musicSlider.value = PlayerPrefs.GetFloat("music");
 			}
 			else
 			{
