@@ -143,6 +143,11 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return gameObject.GetComponents<T>();
+        }
+
         public T GetComponentInChildren<T>()
         {
             return gameObject.GetComponentInChildren<T>();

@@ -83,6 +83,7 @@ public class MenuTests : SceneTest
         Assert.Equal("soundOff", Script<Image>("SoundButton").sprite.name);
         Run("set SoundSlider 0.7");
         Assert.Equal("soundOn", Script<Image>("SoundButton").sprite.name);
+        Assert.Equal(0.7f, Script<Slider>("SoundSlider").value);
 
         Run("call MenuManager OnBtnSoundOnOff");
         Assert.Equal(0f, Script<Slider>("SoundSlider").value);
@@ -172,6 +173,15 @@ public class MenuTests : SceneTest
         Assert.Equal(0.3f, Script<Text>("Info").color.b);
         Assert.Null(Get("Info").GetComponent<Shadow>());
         Assert.Equal(new Vector2(1f, 1f), Script<Outline>("StartText").effectDistance);
+
+        // Restyled every frame to a style with an outline and no shadow: the outline is kept.
+        Outline outline = Script<Outline>("GameTitle");
+        Script<TextStyle>("GameTitle").type = TextStyleType.TitleContent;
+        Script<TextStyle>("GameTitle").isTest = true;
+        Run("frames 2");
+        Assert.Equal(56, title.fontSize);
+        Assert.Same(outline, Script<Outline>("GameTitle"));
+        Assert.Single(Get("GameTitle").GetComponents<Shadow>());
     }
 
     [Fact]

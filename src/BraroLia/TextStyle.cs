@@ -34,7 +34,7 @@ namespace BraroLia
 			text.fontSize = style.textSize;
 			text.color = style.textColor;
 
-			shadow = GetComponent<Shadow>();
+			shadow = System.Array.Find(GetComponents<Shadow>(), s => !(s is Outline));
 			if (style.useShadow)
 			{
 				if (shadow == null)
