@@ -265,8 +265,8 @@ public static class Scenes
         {
             Transform lane = Child("Lane" + i, obstacles.gameObject).transform;
             lane.position = new Vector3(2f * i - 2f, 0f, 60f);
-            // Turned so that an item's own forward, taken along its own axes, leads to the player.
-            lane.rotation = Quaternion.Euler(0f, 90f, 0f);
+            // Turned to face the player, so that an item's forward leads to it.
+            lane.rotation = Quaternion.Euler(0f, 180f, 0f);
             return lane;
         }).ToArray());
         Set(obstacles, "money", Obstacle("Coin", "money"));

@@ -15,7 +15,7 @@ public class ObstacleItem : MonoBehaviour
 
     void Update()
     {
-        transform.Translate(transform.forward * speed * Time.deltaTime);
+        transform.Translate(Vector3.forward * speed * Time.deltaTime);
     }
 
     public void Interaction (GameObject obj)
