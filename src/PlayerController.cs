@@ -149,8 +149,7 @@ public class PlayerController : MonoBehaviour
     }
     bool CheckAbilCount (int num)
     {
-        var count = 0;
-        count = PlayerPrefs.GetInt(playerPrefsString + num, 0);
+        var count = PlayerPrefs.GetInt(playerPrefsString + num, 0);
 
         if (count <= 0)
             return false;

@@ -30,8 +30,7 @@ public class RateAs : MonoBehaviour {
 	/// </summary>
 	private string GetEmail () {
 		string email = string.Empty;
-		var tempCompany = Application.companyName.ToLower().Trim();
-		var trimmedCompany = tempCompany.Trim(new char[] {' ', '*', '.'});
+		var trimmedCompany = Application.companyName.ToLower().Trim().Trim(new char[] {' ', '*', '.'});
 		var cleanedString = trimmedCompany;
 		var charArray = trimmedCompany.ToCharArray();
 		int spaceIdx = 0;

@@ -54,8 +54,7 @@ public class ShopController : MonoBehaviour
 
     public void updateMoney()
     {
-        float st1 = BraroLia.Localization.LANRIDORVariables.Instance.GetVariable("%MONEY%");
-        SetMoney(st1);
+        SetMoney(BraroLia.Localization.LANRIDORVariables.Instance.GetVariable("%MONEY%"));
     }
 
     public void SetMoney(float money)

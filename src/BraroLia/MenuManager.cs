@@ -174,7 +174,7 @@ namespace BraroLia
 				levelButtons[0].title.TextKey = "LEVEL1";
 				for (int i = 2; i <= levelMax; i++)
 				{
-					GameObject tempLevel = (GameObject)Instantiate(levelButton);
+					GameObject tempLevel = Instantiate(levelButton);
 					tempLevel.transform.SetParent(panelLevels.transform);
 					tempLevel.name = "btnLevel" + i;
 					tempLevel.GetComponent<LevelButton>().levelNumber = i;
