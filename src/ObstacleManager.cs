@@ -62,7 +62,7 @@ public class ObstacleManager : MonoBehaviour
         }
     }
 
-    void GenerateFromMassive (ObstacleItem [] items, int i)
+    void GenerateFromArray (ObstacleItem [] items, int i)
     {
         // Offsets the spawn up to 1.5 units either side along the point's right axis.
         var obs = Instantiate(items[Random.Range(0, items.Length)], generatePoint[i].position + Random.Range(-1.5f, 1.5f)*generatePoint[i].right, generatePoint[i].transform.rotation);
@@ -95,12 +95,12 @@ public class ObstacleManager : MonoBehaviour
                 if (i == 0 || i == 2)
                 {
                     if (Random.Range(0f, 1f) > 0.5f)
-                    GenerateFromMassive(obstaclesItemsRock, i);
-                    else GenerateFromMassive(obstaclesItems, i);
+                    GenerateFromArray(obstaclesItemsRock, i);
+                    else GenerateFromArray(obstaclesItems, i);
                 }
                 else
                 {
-                    GenerateFromMassive(obstaclesItems, i);
+                    GenerateFromArray(obstaclesItems, i);
                 }
 				
             }
